@@ -1,0 +1,48 @@
+using UnityEngine;
+
+public class CameraFollow : MonoBehaviour
+{
+    private static CameraFollow instance;
+
+    public static CameraFollow MyInstance
+    {
+        get
+        {
+            if (instance == null)
+            {
+                instance = FindObjectOfType<CameraFollow>();
+            }
+            return instance;
+        }
+    }
+
+    [SerializeField] private Transform followTarget;
+
+    [SerializeField] private float cameraSpeed = 4f;
+
+    private Vector3 targetPosition; 
+
+    private void Start()
+    {
+        targetPosition = new Vector3(followTarget.transform.position.x, followTarget.transform.position.y, transform.position.z);
+        transform.position = targetPosition;
+        instance = this;
+    }
+
+    // Update is called once per frame
+    private void Update()
+    {
+        targetPosition = new Vector3(followTarget.transform.position.x, followTarget.transform.position.y, transform.position.z);
+        transform.position = Vector3.Lerp(transform.position, targetPosition, cameraSpeed * Time.deltaTime);
+    }
+
+    public void SetCameraPosition(Vector3 pos)
+    {
+        this.gameObject.transform.position = pos;
+    }
+
+    public Vector3 GetCameraPosition()
+    {
+        return this.gameObject.transform.position;
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Formation : MonoBehaviour
+{
+    public Spot[] spots;
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class WorldSceneLoaded : MonoBehaviour
+{
+    #region Mono
+
+    #endregion
+
+    #region Methods
+
+    #endregion
+}

@@ -1,0 +1,9 @@
+public class SettingsButton : UIButton
+{
+    #region Attributes
+    #endregion
+
+    #region Components
+    public Fadeable component;
+    #endregion
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ProfilePanel : MainMenuPanel
+{
+    public void ShowDifficultyPanel()
+    {
+        ShowNextPanel(MenuManager.MyInstance.difficultyPanel);
+    }
+}

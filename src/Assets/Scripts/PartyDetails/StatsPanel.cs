@@ -1,0 +1,21 @@
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class StatsPanel : MonoBehaviour
+{
+    [SerializeField] private Image icon;
+    [SerializeField] private TMP_Text attackText;
+    [SerializeField] private TMP_Text defenseText;
+    [SerializeField] private TMP_Text staminaText;
+    [SerializeField] private TMP_Text agilityText;
+
+    public void UpdateComponents(Sprite icon, int atk, int def, int sta, int agi)
+    {
+        this.icon.sprite = icon;
+        attackText.text = "ATK " + atk;
+        defenseText.text = "DEF " + def;
+        staminaText.text = "FOR " + sta;
+        agilityText.text = "AGI " + agi;
+    }
+}
