@@ -1,0 +1,9 @@
+// The "Battle" scene.
+using UnityEngine;
+
+static partial class Scenes
+{
+    static void Battle()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+// The "Intro" scene.
+using UnityEngine;
+
+static partial class Scenes
+{
+    static void Intro()
+    {
+    }
+}

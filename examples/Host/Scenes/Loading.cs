@@ -1,0 +1,9 @@
+// The "Loading" scene.
+using UnityEngine;
+
+static partial class Scenes
+{
+    static void Loading()
+    {
+    }
+}

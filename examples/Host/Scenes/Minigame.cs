@@ -1,0 +1,9 @@
+// The "Minigame" scene.
+using UnityEngine;
+
+static partial class Scenes
+{
+    static void Minigame()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+// The "Restroom" scene.
+using UnityEngine;
+
+static partial class Scenes
+{
+    static void Restroom()
+    {
+    }
+}

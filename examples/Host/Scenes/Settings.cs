@@ -1,0 +1,9 @@
+// The "Settings" scene.
+using UnityEngine;
+
+static partial class Scenes
+{
+    static void Settings()
+    {
+    }
+}

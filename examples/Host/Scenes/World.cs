@@ -1,0 +1,9 @@
+// The "World" scene.
+using UnityEngine;
+
+static partial class Scenes
+{
+    static void World()
+    {
+    }
+}
