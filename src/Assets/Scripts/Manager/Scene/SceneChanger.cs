@@ -100,7 +100,7 @@ public class SceneChanger : MonoBehaviour
             ExecuteAction(ref onSettingsStarted);
             if (!SaveSystem.PathExists(persistentPath))
             {
-                SaveManager.MyInstance.SaveSettings();
+                SaveSystem.SaveSettings();
             }
             SaveManager.MyInstance.LoadSettings();
         }

@@ -256,7 +256,7 @@ public class SettingsManager : MonoBehaviour
         SetFullScreen(fullscreenToggle.isOn);
         SetPostprocess(postProcessTogge.isOn);
 
-        SaveManager.MyInstance.SaveSettings();
+        SaveSystem.SaveSettings();
 
     }
     #endregion
