@@ -15,6 +15,7 @@ static partial class Scenes
 
     static void MainMenu()
     {
+        Screen.resolutions = DisplayResolutions;
         Managers();
         Obj("Main Camera", null, 0, 0, typeof(Camera)).tag = "MainCamera";
         Obj("GameTools", null, typeof(GameTools));
@@ -84,7 +85,7 @@ static partial class Scenes
         texts.items = Tmp("Items", tooltip.transform);
         texts.locked = Tmp("Locked", tooltip.transform);
         difficulties.difficultyToolip = tooltip;
-        difficultyButtons.Add(BackButton("Volver dificultad", difficulties));
+        difficultyButtons.Add(BackButton("Volver dificultad", difficulties, typeof(GlitchEffect)));
         Set(difficulties, "buttons", difficultyButtons);
 
         ConfirmProfilePanel confirm = Panel("ConfirmProfilePanel", canvas, false, typeof(ConfirmProfilePanel)).GetComponent<ConfirmProfilePanel>();
@@ -152,8 +153,9 @@ static partial class Scenes
         return go.GetComponent<MenuButton>();
     }
 
-    static MainMenuButton BackButton(string name, MainMenuPanel panel) =>
-        Button(name, panel.transform, panel.ReturnToPreviousPanel, typeof(MainMenuButton)).GetComponent<MainMenuButton>();
+    /// <summary>A panel's back button; the difficulty panel's glitches with the others, so it has a GlitchEffect too.</summary>
+    static MainMenuButton BackButton(string name, MainMenuPanel panel, params Type[] components) =>
+        Button(name, panel.transform, panel.ReturnToPreviousPanel, [.. components, typeof(MainMenuButton)]).GetComponent<MainMenuButton>();
 
     static T ProfileSlot<T>(string name, Transform parent, int id) where T : ProfileButton
     {
