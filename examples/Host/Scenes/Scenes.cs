@@ -1,7 +1,7 @@
 // The scenes that the host builds from the game's own classes, as Unity's scene files would.
 using UnityEngine;
 
-static partial class Scenes
+public static partial class Scenes
 {
     public static void Register()
     {
