@@ -25,7 +25,14 @@ namespace UnityEngine.Events
         {
             foreach (UnityAction call in listeners.ToArray())
             {
-                call?.Invoke();
+                try
+                {
+                    call?.Invoke();
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                }
             }
         }
     }

@@ -84,8 +84,8 @@ static partial class Scenes
         texts.items = Tmp("Items", tooltip.transform);
         texts.locked = Tmp("Locked", tooltip.transform);
         difficulties.difficultyToolip = tooltip;
-        difficultyButtons.Add(BackButton("Volver dificultad", difficulties));
         Set(difficulties, "buttons", difficultyButtons);
+        BackButton("Volver dificultad", difficulties);
 
         ConfirmProfilePanel confirm = Panel("ConfirmProfilePanel", canvas, false, typeof(ConfirmProfilePanel)).GetComponent<ConfirmProfilePanel>();
         Set(confirm, "title", Tmp("Title", confirm.transform));

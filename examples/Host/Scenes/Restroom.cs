@@ -1,9 +1,0 @@
-// The "Restroom" scene.
-using UnityEngine;
-
-static partial class Scenes
-{
-    static void Restroom()
-    {
-    }
-}
