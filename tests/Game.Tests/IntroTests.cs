@@ -8,7 +8,8 @@ namespace Game.Tests
         public void SpaceCompletesAPageThenMovesOnAndAfterTheLastPageTheWorldOpens()
         {
             using var host = new HostRun();
-            string output = host.Play("load Intro", "wait 0.7", "look", "press Space", "look", "press Space", "look",
+            string output = host.Play("press Space", "wait 1.1", "click Campaña", "wait 1.1", "click Nueva partida",
+                "wait 1.1", "click Perfil 1", "wait 1.1", "click Normal", "wait 4.2", "look", "press Space", "look", "press Space", "look",
                 "wait 2", "press Space", "wait 3", "press Space", "wait 1.1", "look");
             string[] looks = output.Split("> look");
 
