@@ -272,7 +272,8 @@ static class Look
                 yield return $"image {image.sprite?.name ?? "blank"}{Colour(image.color)}";
                 break;
             case SpriteRenderer sprite:
-                yield return sprite.enabled ? $"sprite {sprite.sprite?.name ?? "blank"}{Colour(sprite.color)}" : "sprite hidden";
+                yield return !sprite.enabled ? "sprite hidden" : $"sprite {sprite.sprite?.name ?? "blank"}{Colour(sprite.color)}" +
+                    (sprite.GetComponent<Rigidbody2D>() == null ? $" at {(Vector2)sprite.transform.position}" : "");
                 break;
             case Button button when !button.enabled || !button.interactable:
                 yield return "button disabled";
@@ -303,6 +304,12 @@ static class Look
                 break;
             case Camera camera:
                 yield return $"camera at {(Vector2)camera.transform.position}";
+                break;
+            case ParticleSystem particles when particles.isPlaying:
+                yield return "particles playing";
+                break;
+            case Transform transform when transform.localScale.x != 1 || transform.localScale.y != 1:
+                yield return $"scale {(Vector2)transform.localScale}";
                 break;
         }
     }

@@ -59,7 +59,7 @@ static partial class Scenes
         {
             root.AddComponent<SpriteRenderer>().sprite = new Sprite(name);
             Stats(root, health, attack, defense, 20, 10);
-            Set(root.AddComponent<OverdriveManager>(), "maxOverdrive", 100);
+            Set(Set(root.AddComponent<OverdriveManager>(), "maxOverdrive", 100), "overdriveRecoveryRate", 30f);
             Companion companion = root.AddComponent<Companion>();
             companion.profile = Profile(name, false);
             Set(companion, "InitialHabilites", new List<GameObject>(habilities));
@@ -131,7 +131,7 @@ static partial class Scenes
         Enemy bandit = enemy.GetComponent<Enemy>();
         bandit.MyProfile = Profile("Bandido", false);
         Set(bandit, "container", Obj("Tropas", enemy.transform));
-        Set(bandit, "InitialBattleablesPf", new List<GameObject> { TroopPrefab("Bandido", 60, 10, 3), TroopPrefab("Secuaz", 40, 8, 4) });
+        Set(bandit, "InitialBattleablesPf", new List<GameObject> { TroopPrefab("Bandido", 50, 40, 2), TroopPrefab("Secuaz", 25, 5, 1) });
         bandit.MyDefeatedDialogue = Dialogue("Derrota", (bandit.MyProfile, "Esta bien, puedes pasar."));
         bandit.MyUnlockedZone = wall;
         Set(enemy.GetComponent<EnemyAI>(), "speed", 100f);
