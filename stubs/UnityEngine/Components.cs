@@ -116,10 +116,6 @@ namespace UnityEngine
         /// <summary>Host: the parameters as they stand.</summary>
         public IEnumerable<KeyValuePair<string, object>> Parameters => parameters;
 
-        public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && v is bool b && b;
-
-        public float GetFloat(string name) => parameters.TryGetValue(name, out object v) && v is float f ? f : 0f;
-
         public void SetFloat(string name, float value) => parameters[name] = value;
 
         public void SetBool(string name, bool value)

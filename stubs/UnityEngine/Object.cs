@@ -65,8 +65,6 @@ namespace UnityEngine
 
         public static T[] FindObjectsOfType<T>() where T : Object => Engine.FindAll<T>().ToArray();
 
-        public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null);
-
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
             return Engine.Instantiate(original, parent, null);
@@ -93,8 +91,6 @@ namespace UnityEngine
 
         public bool activeInHierarchy =>
             activeFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name, params Type[] components)
         {
@@ -320,19 +316,15 @@ namespace UnityEngine
         }
 
         public Transform root => parentTransform == null ? this : parentTransform.root;
-        public int childCount => children.Count;
 
         public Vector3 localPosition { get => local; set => local = value; }
         public Vector3 localScale { get => scale; set => scale = value; }
-        public Quaternion rotation { get => Quaternion.identity; set { } }
 
         public Vector3 position
         {
             get => parentTransform == null ? local : parentTransform.position + local;
             set => local = parentTransform == null ? value : value - parentTransform.position;
         }
-
-        public void SetParent(Transform newParent) => SetParent(newParent, true);
 
         public void SetParent(Transform newParent, bool worldPositionStays)
         {

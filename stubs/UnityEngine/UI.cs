@@ -124,7 +124,6 @@ namespace UnityEngine.UI
         [SerializeField] private float current;
 
         public SliderEvent onValueChanged { get; } = new SliderEvent();
-        public float minValue { get => min; set { min = value; this.value = current; } }
         public float maxValue { get => max; set { max = value; this.value = current; } }
 
         public float value
