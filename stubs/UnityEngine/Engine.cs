@@ -30,7 +30,6 @@ namespace UnityEngine
 
         public static bool Building => buildingScene != null || prefabMode;
         public static bool QuitRequested { get; internal set; }
-        public static string ActiveScene => activeScene;
         internal static string SceneForNewObjects => buildingScene ?? activeScene;
 
         internal class Invocation
