@@ -11,11 +11,9 @@ namespace Game.Tests
         static string[] Battle(params string[] commands)
         {
             using var host = new HostRun();
-            host.Play("press Space", "wait 1.1", "click Campaña", "wait 1.1", "click Nueva partida", "wait 1.1", "click Perfil 1",
-                "wait 1.1", "click Normal", "wait 5");
-            string output = host.Play(new[] { "press Space", "wait 1.1", "click Campaña", "wait 1.1", "click Cargar partida", "wait 1.1",
-                "click Carga 1", "wait 3", "hold Horizontal 1", "hold Vertical 1", "wait 1.1", "hold Horizontal 0", "hold Vertical 0",
-                "wait 4" }.Concat(commands).ToArray());
+            host.Play(WorldTests.NewGame);
+            string output = host.Play(WorldTests.LoadSlot1.Concat(new[] { "hold Horizontal 1", "hold Vertical 1", "wait 1.1",
+                "hold Horizontal 0", "hold Vertical 0", "wait 4" }).Concat(commands).ToArray());
             return output.Substring(output.IndexOf("> wait 4")).Split("> look");
         }
 

@@ -5,10 +5,10 @@ namespace Game.Tests
 {
     public class WorldTests
     {
-        static readonly string[] NewGame =
+        internal static readonly string[] NewGame =
             { "press Space", "wait 1.1", "click Campaña", "wait 1.1", "click Nueva partida", "wait 1.1", "click Perfil 1", "wait 1.1", "click Normal", "wait 5" };
 
-        static readonly string[] LoadSlot1 =
+        internal static readonly string[] LoadSlot1 =
             { "press Space", "wait 1.1", "click Campaña", "wait 1.1", "click Cargar partida", "wait 1.1", "click Carga 1", "wait 3" };
 
         /// <summary>A new game in slot 1; then the host again, slot 1 loaded from the menu, and the commands. The looks, in order.</summary>
