@@ -11,6 +11,11 @@ namespace Game.Tests
         public void SettingsSavesItsControlsAppliesChangesRestoresDefaultsAndReturns()
         {
             using var host = new HostRun();
+            string first = host.Play([.. ToSettings, "click Boton Graficos", "look"]);
+            Assert.Contains("Scene: Settings | screen 1920x1080 full screen", first);
+            Assert.Contains("Canvas/Graficos/Resolucion: dropdown \"1920x1080\"", first);
+            Assert.Contains("<resolutionIndex>2</resolutionIndex>", File.ReadAllText(host.SavedFile("settings.mau")));
+
             string output = host.Play([.. ToSettings, "look",
                 "set Musica 0.3", "click Boton Graficos", "set Calidad Ultra", "set Resolucion 1600x900",
                 "set Pantalla completa off", "set Postprocesado off", "look", "click Aplicar",

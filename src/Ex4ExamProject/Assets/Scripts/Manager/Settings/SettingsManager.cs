@@ -76,6 +76,7 @@ public class SettingsManager : MonoBehaviour
         }
 
         resolutionDropdown.AddOptions(options);
+        SetDropdownResolution(currentResolutionIndex);
 
     }
 
