@@ -171,7 +171,8 @@ namespace UnityEngine
         internal static List<T> FindAll<T>() where T : Object
         {
             var found = new List<T>();
-            foreach (GameObject go in LiveObjects())
+            // As in Unity, an object given to Destroy is still found until the frame ends.
+            foreach (GameObject go in objects.Where(go => go.InWorld).ToArray())
             {
                 if (!go.activeInHierarchy)
                 {

@@ -6,13 +6,15 @@ namespace Game.Tests
 {
     public class BattleTests
     {
-        /// <summary>A new game in profile 1, loaded; the player walks into the bandit, "Battle" opens, then the commands.
-        /// Returns what the host printed from the battle on, split at each look: a part is a look, then what the next commands print.</summary>
-        static string[] Battle(params string[] commands)
+        static string[] Battle(params string[] commands) => Battle([], commands);
+
+        /// <summary>A new game in profile 1, loaded; the commands in the World, then the player walks into the bandit, "Battle" opens,
+        /// then the commands. Returns what the host printed from the battle on, split at each look: a part is a look, then what the next commands print.</summary>
+        static string[] Battle(string[] inWorld, params string[] commands)
         {
             using var host = new HostRun();
             host.Play(WorldTests.NewGame);
-            string output = host.Play(WorldTests.LoadSlot1.Concat(new[] { "hold Horizontal 1", "hold Vertical 1", "wait 1.1",
+            string output = host.Play(WorldTests.LoadSlot1.Concat(inWorld).Concat(new[] { "hold Horizontal 1", "hold Vertical 1", "wait 1.1",
                 "hold Horizontal 0", "hold Vertical 0", "wait 4" }).Concat(commands).ToArray());
             return output.Substring(output.IndexOf("> wait 4")).Split("> look");
         }
@@ -21,9 +23,9 @@ namespace Game.Tests
             int.Parse(Regex.Match(look, companion + "/HP text: text \"(\\d+)/").Groups[1].Value);
 
         [Fact]
-        public void WinningABattleReturnsToTheWorldWithTheEnemyDefeated()
+        public void WinningABattleAfterSavingReturnsToTheWorldWithTheEnemyDefeated()
         {
-            string[] looks = Battle("look", "click HabilitiesHolder/Disparo(Clone)", "mouse 5 -2", "mousedown 0", "look",
+            string[] looks = Battle(["press Escape", "click Guardar", "press Escape"], "look", "click HabilitiesHolder/Disparo(Clone)", "mouse 5 -2", "mousedown 0", "look",
                 "click HabilitiesHolder/Francotirador(Clone)", "mouse 3 -2", "mousedown 0", "wait 1.1", "look", "wait 3", "look");
 
             Assert.Contains("Scene: Battle", looks[1]);
@@ -55,6 +57,7 @@ namespace Game.Tests
             Assert.Contains("Dialogue box/Text: text \"Esta bien, puedes pasar.\"", looks[4]);
             Assert.DoesNotContain("  Muro:", looks[4]);
             Assert.DoesNotContain("  Bandido:", looks[4]);
+            Assert.DoesNotContain("Exception", string.Concat(looks));
         }
 
         [Fact]
