@@ -101,6 +101,11 @@ namespace Game.Tests
             Assert.Contains("Canvas/DifficultyPanel: alpha 1", looks[6]);
             Assert.False(File.Exists(host.SavedFile("profile1.mau")));
             Assert.False(File.Exists(host.SavedFile("profile2.mau")));
+
+            File.WriteAllBytes(host.SavedFile("profile3.mau"), []);
+            string cutShort = host.Play(FromCampaign("click Nueva partida", "wait 1", "look"));
+            Assert.DoesNotContain("Exception", cutShort);
+            Assert.Contains("Perfil 3/New: alpha 1", cutShort);
         }
 
         [Fact]
@@ -135,6 +140,13 @@ namespace Game.Tests
             Assert.Contains("Scene: World", looks[2]);
             Assert.Contains("[video] plays \"intro\"", continued);
             Assert.Contains("Scene: World", continued.Split("> look")[1]);
+
+            NewGame(host, 2, "Facil");
+            string lastDeleted = host.Play(FromCampaign("click Nueva partida", "wait 1", "click Borrar 2", "wait 1", "click Si", "wait 1",
+                "click Volver perfiles", "wait 1", "click Continuar", "wait 3", "look", "press Escape", "click Guardar"));
+            Assert.Contains("Scene: World", lastDeleted);
+            Assert.DoesNotContain("Exception", lastDeleted);
+            Assert.True(File.Exists(host.SavedFile("profile2.mau")));
         }
     }
 }

@@ -54,6 +54,12 @@ namespace Game.Tests
             Assert.Contains("Canvas/Sonido/Voz: slider 0.2/1", looks[2]);
             Assert.Contains("Canvas/Graficos/Resolucion: dropdown \"1280x720\"", looks[3]);
             Assert.Contains("Canvas/Graficos/Pantalla completa: toggle off", looks[3]);
+
+            string saved = File.ReadAllText(host.SavedFile("settings.mau"));
+            File.WriteAllText(host.SavedFile("settings.mau"), saved.Replace("<resolutionIndex>0<", "<resolutionIndex>5<"));
+            string otherDisplay = host.Play("look");
+            Assert.DoesNotContain("Exception", otherDisplay);
+            Assert.Contains("Scene: Main Menu | screen 1920x1080 windowed", otherDisplay);
         }
     }
 }

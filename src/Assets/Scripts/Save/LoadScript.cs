@@ -17,15 +17,15 @@ public class LoadScript : MonoBehaviour
     {
         SaveData saveData = SaveManager.MyInstance.Load(GameManager.MyInstance.GetCurrentSavePath());
 
-        if (saveData.MyPlayerData != null)
+        if (saveData?.MyPlayerData != null)
         {
             LoadPlayer(saveData.MyPlayerData);
         }
-        if (saveData.MyEvents != null)
+        if (saveData?.MyEvents != null)
         {
             LoadEvents(saveData.MyEvents);
         }
-        if (saveData.MyEnemies != null)
+        if (saveData?.MyEnemies != null)
         {
             LoadEnemies(saveData.MyEnemies);
         }

@@ -41,7 +41,7 @@ public class SaveManager : MonoBehaviour
 
     public void Save(string path)
     {
-        string difficulty = Load(path).MyProfileData.MyDifficulty;
+        string difficulty = Load(path)?.MyProfileData.MyDifficulty;
         try
         {
             BinaryFormatter binaryFormatter = new BinaryFormatter();
@@ -68,7 +68,7 @@ public class SaveManager : MonoBehaviour
         try
         {
             BinaryFormatter binaryFormatter = new BinaryFormatter();
-            FileStream fileStream = File.Open(path, FileMode.Open);
+            using FileStream fileStream = File.Open(path, FileMode.Open);
 
             SaveData data = (SaveData)binaryFormatter.Deserialize(fileStream);
             fileStream.Close();
@@ -103,7 +103,7 @@ public class SaveManager : MonoBehaviour
         try
         {
             BinaryFormatter binaryFormatter = new BinaryFormatter();
-            FileStream fileStream = File.Open(Application.persistentDataPath + "/continue.mau", FileMode.Open);
+            using FileStream fileStream = File.Open(Application.persistentDataPath + "/continue.mau", FileMode.Open);
 
             string continuePath = (string)binaryFormatter.Deserialize(fileStream);
             fileStream.Close();
@@ -169,7 +169,8 @@ public class SaveManager : MonoBehaviour
         SFXManager.MyInstance.SetEffectsVolume(settingsData.MyEffectsVolume);
         SFXManager.MyInstance.SetVoiceVolume(settingsData.MyVoiceVolume);
         QualitySettings.SetQualityLevel(settingsData.MyQualityIndex);
-        Screen.SetResolution(Screen.resolutions[settingsData.MyResolutionIndex].width, Screen.resolutions[settingsData.MyResolutionIndex].height, settingsData.IsFullScreen);
+        int resolutionIndex = Math.Min(settingsData.MyResolutionIndex, Screen.resolutions.Length - 1);
+        Screen.SetResolution(Screen.resolutions[resolutionIndex].width, Screen.resolutions[resolutionIndex].height, settingsData.IsFullScreen);
         LightningManager.MyInstance.SetPostprocess(settingsData.ispostProcessActive);
     }
 

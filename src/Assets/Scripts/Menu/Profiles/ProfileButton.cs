@@ -13,7 +13,7 @@ public abstract class ProfileButton : MainMenuButton
 
     protected void UpdateProfile()
     {
-        if (SaveSystem.PathExists(GetMyPath()))
+        if (SaveManager.MyInstance.Load(GetMyPath()) != null)
         {
             ProfileData profileData = SaveManager.MyInstance.Load(GetMyPath()).MyProfileData;
 
