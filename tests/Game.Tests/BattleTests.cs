@@ -114,11 +114,12 @@ namespace Game.Tests
         [Fact]
         public void TroopsKillTheWholePartyThenTheDeathPopupReturnsToTheMenu()
         {
-            string[] looks = Battle("wait 10.3", "look", "wait 2.5", "look", "click Volver al menu", "wait 2.5", "look");
+            string[] looks = Battle("wait 10.3", "press Tab", "look", "wait 2.5", "look", "click Volver al menu", "wait 2.5", "look");
 
             Assert.Contains("Party members/Alex/HP text: text \"1/100\"", looks[1]);
             Assert.Contains("Party members/Nora/HP text: text \"1/90\"", looks[1]);
             Assert.Contains("EndBattlePopUp/Text: text \"¡Has perdido!\"", looks[1]);
+            Assert.DoesNotContain("Exception", looks[0]);
 
             Assert.Contains("Scene: World", looks[2]);
             Assert.Contains("UICanvas/PopUps/PlayerDeathPopup: alpha 1", looks[2]);

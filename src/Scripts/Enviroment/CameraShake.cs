@@ -19,9 +19,12 @@ public class CameraShake : MonoBehaviour
     }
 
 
+    private Vector3 originalPos;
+    private Coroutine shakeCoroutine;
+
     private IEnumerator ShakeCoroutine(float duration, float magnitude) 
     {
-        Vector3 originalPos = transform.position;
+        originalPos = transform.position;
 
         float elapsed = 0.0f;
 
@@ -30,16 +33,22 @@ public class CameraShake : MonoBehaviour
             float x = Random.Range(-1f, 1f) * magnitude;
             float y = Random.Range(-1f, 1f) * magnitude;
 
-            transform.localPosition = new Vector3(x + originalPos.x, y + originalPos.y, originalPos.z);
+            transform.position = new Vector3(x + originalPos.x, y + originalPos.y, originalPos.z);
             elapsed += Time.deltaTime;
 
             yield return null;
         }
         transform.position = originalPos;
+        shakeCoroutine = null;
     }
 
     public void Shake(float duration, float magnitude)
     {
-        StartCoroutine(ShakeCoroutine(duration, magnitude));
+        if (shakeCoroutine != null)
+        {
+            StopCoroutine(shakeCoroutine);
+            transform.position = originalPos;
+        }
+        shakeCoroutine = StartCoroutine(ShakeCoroutine(duration, magnitude));
     }
 }

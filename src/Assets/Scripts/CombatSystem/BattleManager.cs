@@ -54,7 +54,7 @@ public class BattleManager : MonoBehaviour
 
     private void Update()
     {
-        if (Input.GetKeyDown(KeyCode.Tab))
+        if (Input.GetKeyDown(KeyCode.Tab) && !playerCompanions.IsEmpty)
         {
             SelectNextCompanion();
         }
@@ -73,6 +73,7 @@ public class BattleManager : MonoBehaviour
 
     private void StopBattle()
     {
+        battleTimer.StopTimer();
         for (int t = 0; t < enemyTroops.Count; t++)
         {
             enemyTroops[t].GetComponent<Troop>().StopAttacking();

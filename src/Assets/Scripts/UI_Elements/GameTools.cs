@@ -45,7 +45,7 @@ public class GameTools : MonoBehaviour
         GameObject result = Instantiate(obj, position, Quaternion.identity, parent);
 
 
-        if (GetComponent<RectTransform>() != null)
+        if (result.GetComponent<RectTransform>() != null)
         {
             result.GetComponent<RectTransform>().sizeDelta *= ScaleFactor();
         }

@@ -59,7 +59,7 @@ public class HealthManager : MonoBehaviour
 
     public void Damage(int dmg)
     {
-        if (MyCurrentHealth > 0)
+        if (MyCurrentHealth > deadHealth)
         {
             if (defensePercentage > 0.8f)
             {

@@ -37,8 +37,12 @@ public class CircularArray<T>
 
     public void Remove(T obj)
     {
+        int removedIndex = elements.IndexOf(obj);
         elements.Remove(obj);
-        IncreaseIndex();
+        if (removedIndex < index)
+        {
+            DecreaseIndex();
+        }
     }
 
     public T Peek()
