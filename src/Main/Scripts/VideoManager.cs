@@ -46,11 +46,8 @@ public class VideoManager : MonoBehaviour
         {
             temp = onComplete;
 
-            videoPlayer.loopPointReached
-                += (vp) =>
-                {
-                    temp();
-                };
+            videoPlayer.loopPointReached -= OnVideoComplete;
+            videoPlayer.loopPointReached += OnVideoComplete;
         }
         videoPlayer.SetTargetAudioSource(0, SFXManager.MyInstance.voiceAudioSource);
         videoPlayer.targetCamera = Camera.main;
@@ -58,6 +55,11 @@ public class VideoManager : MonoBehaviour
         videoPlayer.targetCameraAlpha = 1;
 
         videoPlayer.Play();
+    }
+
+    private void OnVideoComplete(VideoPlayer vp)
+    {
+        temp();
     }
 
     public void PlayEndOfSceneVideo(string newSceneName, int videoIndex)

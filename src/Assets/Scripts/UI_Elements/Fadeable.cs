@@ -58,14 +58,16 @@ public class Fadeable : MonoBehaviour
             fadingOut = true;
             fadingIn = false;
 
-            StopCoroutine(Show(onStart, onComplete));
-
             float startAlpha = canvasGroup.alpha;
 
             float progress = 0;
             float rate = 1.0f / fadeTime;
             while (progress < 1.0f)
             {
+                if (!fadingOut)
+                {
+                    yield break;
+                }
                 if (canvasGroup != null)
                 {
                     canvasGroup.alpha = Mathf.Lerp(startAlpha, 0, progress);
@@ -100,14 +102,16 @@ public class Fadeable : MonoBehaviour
             fadingOut = false;
             fadingIn = true;
 
-            StopCoroutine(Hide(onStart, onComplete));
-
             float startAlpha = canvasGroup.alpha;
 
             float progress = 0;
             float rate = 1.0f / fadeTime;
             while (progress < 1.0f)
             {
+                if (!fadingIn)
+                {
+                    yield break;
+                }
                 canvasGroup.alpha = Mathf.Lerp(startAlpha, 1.0f, progress);
                 progress += rate * Time.deltaTime;
 

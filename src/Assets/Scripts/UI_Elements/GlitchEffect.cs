@@ -14,6 +14,7 @@ public class GlitchEffect : MonoBehaviour
 
         float durationCount = duration;
         int glitchesCount = 0;
+        Vector2 startPosition = GetPosition();
         while (durationCount > 0f)
         {
 
@@ -37,6 +38,8 @@ public class GlitchEffect : MonoBehaviour
 
             yield return null;
         }
+
+        MoveInstantly(startPosition);
 
         if (onComplete != null)
         {

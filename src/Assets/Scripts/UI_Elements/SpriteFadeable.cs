@@ -56,14 +56,16 @@ public class SpriteFadeable : MonoBehaviour
             fadingOut = true;
             fadingIn = false;
 
-            StopCoroutine(Show(onStart, onComplete));
-
             float startAlpha = spriteRenderer.color.a;
 
             float progress = 0;
             float rate = 1.0f / fadeTime;
             while (progress < 1.0f)
             {
+                if (!fadingOut)
+                {
+                    yield break;
+                }
                 if (spriteRenderer != null)
                 {
                     spriteRenderer.color = new Color(spriteRenderer.color.r, spriteRenderer.color.g, spriteRenderer.color.b, Mathf.Lerp(startAlpha, 0, progress));
@@ -95,14 +97,16 @@ public class SpriteFadeable : MonoBehaviour
             fadingOut = false;
             fadingIn = true;
 
-            StopCoroutine(Hide(onStart, onComplete));
-
             float startAlpha = spriteRenderer.color.a;
 
             float progress = 0;
             float rate = 1.0f / fadeTime;
             while (progress < 1.0f)
             {
+                if (!fadingIn)
+                {
+                    yield break;
+                }
                 spriteRenderer.color = new Color(spriteRenderer.color.r, spriteRenderer.color.g, spriteRenderer.color.b, Mathf.Lerp(startAlpha, 1f, progress));
                 progress += rate * Time.deltaTime;
 
