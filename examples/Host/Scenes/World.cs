@@ -101,14 +101,18 @@ static partial class Scenes
 
     static void World()
     {
+        GameObject[] habilities =
+        {
+            Hability<NormalAimAttack>("Disparo", 3, 0, 1), Hability<SpecialAimAttack>("Francotirador", 6, 30, 2), Hability<NormalAimAttack>("Rafaga", 2, 0, 0.5f),
+        };
         GameObject[] companions =
         {
-            CompanionPrefab("Alex", 100, 30, 20, Hability<NormalAimAttack>("Disparo", 3, 0, 1), Hability<SpecialAimAttack>("Francotirador", 6, 30, 2)),
-            CompanionPrefab("Nora", 90, 20, 30, Hability<NormalAimAttack>("Rafaga", 2, 0, 0.5f)),
+            CompanionPrefab("Alex", 100, 30, 20, habilities[0], habilities[1]),
+            CompanionPrefab("Nora", 90, 20, 30, habilities[2]),
         };
         GameData data = Obj("GameData", null, typeof(DontDestroyOnLoad), typeof(GameData)).GetComponent<GameData>();
         data.totalCompanions = companions;
-        data.totalHabilities = Array.ConvertAll(new[] { "Disparo", "Francotirador", "Rafaga" }, n => Hability<NormalAimAttack>(n, 3, 0, 1));
+        data.totalHabilities = habilities;
         Obj("GameTools", null, typeof(GameTools));
 
         GameObject camera = Obj("WorldCamera", null, 0, 0, typeof(DontDestroyOnLoad), typeof(Camera), typeof(WorldCamera), typeof(CameraFollow));

@@ -67,6 +67,7 @@ public class PlayerController : MonoBehaviour
     {
         animator = this.GetComponent<Animator>();
         rb = GetComponent<Rigidbody2D>();
+        created = true;
     }
 
     private void SetDestroyOnLoad()
@@ -75,7 +76,6 @@ public class PlayerController : MonoBehaviour
         if (!created)
         {
             DontDestroyOnLoad(this.gameObject);
-            created = true;
         }
         else
         {
