@@ -13,9 +13,10 @@ public abstract class ProfileButton : MainMenuButton
 
     protected void UpdateProfile()
     {
-        if (SaveManager.MyInstance.Load(GetMyPath()) != null)
+        SaveData saveData = SaveManager.MyInstance.Load(GetMyPath());
+        if (saveData != null)
         {
-            ProfileData profileData = SaveManager.MyInstance.Load(GetMyPath()).MyProfileData;
+            ProfileData profileData = saveData.MyProfileData;
 
             this.title.text = profileData.MyName + " " + this.ID;
             this.date.text = "Ultima vez guardado: " + profileData.MyDay + "/" + profileData.MyMonth + "/" + profileData.MyYear;
