@@ -36,7 +36,7 @@ public class DescriptionZone : MonoBehaviour
     public bool IsLookingAt()
     {
         Vector2 playerDirection = PlayerController.MyInstance.MyLastMovement;
-        Vector2 directionToObject = GetDirection((Vector2)PlayerController.MyInstance.transform.localPosition, (Vector2)this.transform.localPosition);
+        Vector2 directionToObject = GetDirection(PlayerController.MyInstance.transform.localPosition, this.transform.localPosition);
 
         return Vector2.Angle(playerDirection, directionToObject) < 90;
     }
