@@ -23,7 +23,7 @@ public class VideoManager : MonoBehaviour
     private VideoClip[] videos;
     VideoPlayer videoPlayer;
 
-    UnityEngine.Events.UnityAction temp;
+    UnityEngine.Events.UnityAction onComplete;
     void Start()
     {
         videoPlayer = GetComponent<VideoPlayer>();
@@ -44,7 +44,7 @@ public class VideoManager : MonoBehaviour
 
         if (onComplete != null)
         {
-            temp = onComplete;
+            this.onComplete = onComplete;
 
             videoPlayer.loopPointReached -= OnVideoComplete;
             videoPlayer.loopPointReached += OnVideoComplete;
@@ -59,7 +59,7 @@ public class VideoManager : MonoBehaviour
 
     private void OnVideoComplete(VideoPlayer vp)
     {
-        temp();
+        onComplete();
     }
 
     public void PlayEndOfSceneVideo(string newSceneName, int videoIndex)
